@@ -336,7 +336,7 @@ namespace OnshapeApi
 
             string test = await response.Content.ReadAsStringAsync();
             if (response.StatusCode == System.Net.HttpStatusCode.OK)
-                return await JsonSerializer.DeserializeAsync<OnshapeBlobUploadResponse>(await response.Content.ReadAsStreamAsync());
+                return JsonConvert.DeserializeObject<OnshapeBlobUploadResponse>(await response.Content.ReadAsStringAsync());
 
             return null;
 
@@ -865,20 +865,20 @@ namespace OnshapeApi
 
         }
 
-        public async Task<OnshapeWorkspace[]> GetWorkspacesAsync(OnshapeDoc docinfo)
+        public async Task<OnshapeDefaultWorkspaceResponse[]> GetWorkspacesAsync(OnshapeDoc docinfo)
         {
             string fsURI = "/api/documents/d/" + docinfo.DocumentId + "/workspaces";
 
 
-            return await BaseExecutionContext.Client.HttpGetAsync<OnshapeWorkspace[]>(fsURI);
+            return await BaseExecutionContext.Client.HttpGetAsync<OnshapeDefaultWorkspaceResponse[]>(fsURI);
 
         }
 
-        public async Task<OnshapeDocument> GetDocumentAsync(OnshapeDoc docinfo)
+        public async Task<OnshapeNewDocumentRequest> GetDocumentAsync(OnshapeDoc docinfo)
         {
             string fsURI = "/api/documents/" + docinfo.DocumentId;
 
-            return await BaseExecutionContext.Client.HttpGetAsync<OnshapeDocument>(fsURI);
+            return await BaseExecutionContext.Client.HttpGetAsync<OnshapeNewDocumentRequest>(fsURI);
 
         }
 

@@ -18,7 +18,7 @@ namespace OnshapeApi
         public static string RefreshToken { get; set; } = null;
         public static string UserEmail { get; set; } = "";
         public static string BaseUri { get; set; } = "https://cad.onshape.com/";
-        public static string AuthURL { get => "https://oauth.onshape.com"; }
+        public static string AuthURL { get; set; } = "https://oauth.onshape.com";
         public static string CompanyId { get; set; }
         public static string ManualCompanyId { get; set; }
         public static string MaskedEmail()

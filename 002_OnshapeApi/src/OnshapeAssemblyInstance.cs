@@ -1,4 +1,3 @@
-using OnshapeApi.Parts;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System;

@@ -149,7 +149,7 @@ namespace OnshapeApi
             try // We don't need to do anything if this fails
             {
                 var doc = await onshapeClient.GetDocumentAsync(this);
-                WorkspaceId = doc.defaultWorkspace.Id;
+                WorkspaceId = doc.DefaultWorkspace.Id;
             }
             catch (Exception)
             {

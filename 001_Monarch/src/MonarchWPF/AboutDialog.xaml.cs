@@ -1,4 +1,3 @@
-using Monarch.Utils;
 using OnshapeApi;
 using System;
 using System.Diagnostics;

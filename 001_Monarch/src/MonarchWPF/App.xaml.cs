@@ -1,4 +1,3 @@
-using Monarch.Utils;
 using System.Windows;
 using Serilog.Sinks.File;
 using Serilog;

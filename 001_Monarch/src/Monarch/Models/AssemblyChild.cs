@@ -3,8 +3,6 @@ using Newtonsoft.Json;
 using OnshapeApi;
 using OnshapeApi.Enums;
 using Serilog;
-using SldWorks;
-using SwxDataConduit;
 using System;
 
 namespace Monarch.Models

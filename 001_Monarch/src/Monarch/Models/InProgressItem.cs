@@ -1,7 +1,6 @@
 using Monarch.Enums;
 using Newtonsoft.Json;
 using OnshapeApi;
-using SldWorks;
 
 namespace Monarch.Models
 {

@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using OnshapeApi;
 using OnshapeApi.Enums;
 using Serilog;
-using SwxDataConduit;
 using System;
 using System.ComponentModel;
 using System.Linq;

@@ -1,0 +1,9 @@
+namespace Monarch.Enums
+{
+    public enum ItemTypes_e
+    {
+        Part,
+        Assembly,
+        Drawing
+    }
+}

@@ -1,0 +1,8 @@
+namespace Monarch.Enums
+{
+    public enum SolidworksPropertyCategories_e
+    {
+        Custom,
+        ConfigurationSpecific
+    }
+}
