@@ -81,11 +81,11 @@ namespace OnshapeApi
             int vid = split.FindIndex(a => a == "v") + 1;
             int eid = split.FindIndex(a => a == "e") + 1;
             // wid == 0 means there is no "w" segment, so the address is read as a version. If "v"
-            // is missing too, vid is 0 and VersionId takes the first segment.
+            // is missing too, vid is 0 and VersionId stays null.
             if (wid == 0)
             {
                 // this doc document is from a version
-                VersionId = split[vid];
+                VersionId = vid == 0 ? null : split[vid];
                 IsUsingWorkspace = false;
             }
             else
@@ -95,9 +95,8 @@ namespace OnshapeApi
                 WorkspaceId = split[wid];
             }
             DocumentId = split[did];
-            // A URL without an "e" segment gives eid 0, so ElementId takes the first segment
-            // rather than staying null.
-            ElementId = split[eid];
+            // A URL without an "e" segment gives eid 0, and ElementId stays null.
+            ElementId = eid == 0 ? null : split[eid];
         }
 
         /// <summary>

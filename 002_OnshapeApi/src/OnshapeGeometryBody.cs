@@ -6,6 +6,7 @@
  * points of its data, so it can be printed in one line.
  */
 using System;
+using System.Globalization;
 using Newtonsoft.Json;
 using Serilog;
 
@@ -102,9 +103,8 @@ namespace OnshapeApi
         public override string ToString()
         {
             string ret = "";
-            // Throws a NullReferenceException when data is null, because data.ToString() is called
-            // directly. Null ids simply concatenate as empty text.
-            ret += type + " " + deterministicId + " " + rightFaceId + " " + leftFaceId + " " + data.ToString();
+            // Null ids, and null data, simply concatenate as empty text.
+            ret += type + " " + deterministicId + " " + rightFaceId + " " + leftFaceId + " " + data?.ToString();
             return ret;
         }
     }
@@ -140,15 +140,15 @@ namespace OnshapeApi
         {
             string ret = "";
            // Only start and end are printed; center, axisDir and radius are left out. Numbers use
-           // the current culture, so 1.5 may print as "1,5", which blurs with the ',' separators.
+           // the invariant culture, so 1.5 prints as "1.5" and never blurs with the ',' separators.
            try{
             ret += "start:[";
-            ret += " " + start[0].ToString() + ",";
-            ret += " " + start[1].ToString() + ",";
-            ret += " " + start[2].ToString() + "] end:[";
-            ret += end[0].ToString() + ",";
-            ret += " " + end[1].ToString() + ",";
-            ret += " " + end[2].ToString() + "]";
+            ret += " " + start[0].ToString(CultureInfo.InvariantCulture) + ",";
+            ret += " " + start[1].ToString(CultureInfo.InvariantCulture) + ",";
+            ret += " " + start[2].ToString(CultureInfo.InvariantCulture) + "] end:[";
+            ret += end[0].ToString(CultureInfo.InvariantCulture) + ",";
+            ret += " " + end[1].ToString(CultureInfo.InvariantCulture) + ",";
+            ret += " " + end[2].ToString(CultureInfo.InvariantCulture) + "]";
            }catch(Exception) {
             // A null array, or one shorter than three, is caught here, and "failed" is appended to
             // the text built so far. For example, start {1,2,3} with end null gives "start:[ 1, 2,

@@ -34,6 +34,7 @@ namespace OnshapeApi
                 Value = Value,
                 PropertySource = PropertySource,
                 Name = Name,
+                PropertyDisplayName = PropertyDisplayName,
                 PropertyId = PropertyId
             };
         }
