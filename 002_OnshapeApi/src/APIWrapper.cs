@@ -760,7 +760,7 @@ namespace OnshapeApi
         public async Task<OnshapeBillingPlan> GetBillingAsync(string clientid)
         {
 
-            string fsURI = "/api/billing/plans/client"+clientid;
+            string fsURI = "/api/billing/plans/client/"+clientid;
 
             return await BaseExecutionContext.Client.HttpGetAsync<OnshapeBillingPlan>(fsURI);
           
