@@ -1,0 +1,2 @@
+// Stand-in of the Onshape service: see ServerApp.cs.
+OnshapeServer.ServerApp.Build(args).Run();
