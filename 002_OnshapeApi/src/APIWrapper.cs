@@ -939,7 +939,7 @@ namespace OnshapeApi
 
         public async Task<Stream> ExportPartStudioToParasolidAsync(OnshapeDoc docinfo, string config = "", string partid = "")
         {
-            string fsURI = "/api/partstudios/d/" + docinfo.DocumentId + docinfo.WOrVUrlPortion() + "/e/" + docinfo.ElementId;
+            string fsURI = "/api/partstudios/d/" + docinfo.DocumentId + docinfo.WOrVUrlPortion() + "/e/" + docinfo.ElementId + "/parasolid";
             if(!string.IsNullOrEmpty(config)&& !string.IsNullOrEmpty(partid))
             {
                 fsURI = $"/api/partstudios/d/{docinfo.DocumentId}{docinfo.WOrVUrlPortion()}/e/{docinfo.ElementId}/parasolid?configuration={config}&partIds={partid}";
