@@ -10,7 +10,7 @@ namespace OnshapeApi
     public class OnshapeMaterialLibraries
     {
         [JsonProperty("libraries")]
-        public OnshapeMaterialLibraryResponse Libraries { get; set; }
+        public OnshapeMaterialLibraryResponse[] Libraries { get; set; }
     }
 
     // Represents a material library that is enabled in a given document
