@@ -81,19 +81,7 @@ namespace OnshapeServer
                 JObject body = await Body(request);
                 Doc doc = store.Document(did);
                 store.Elements(doc, "w", (string?)body["workspaceId"] ?? "", write: true);
-                store.Change(doc, "Create version: " + body["name"]);
-                var version = new JObject
-                {
-                    ["id"] = Store.NewId(),
-                    ["name"] = body["name"],
-                    ["description"] = body["description"],
-                    ["documentId"] = did,
-                    ["workspaceId"] = doc.WorkspaceId,
-                    ["microversion"] = doc.Microversion,
-                    ["createdAt"] = DateTime.UtcNow.ToString("o"),
-                    ["_elements"] = doc.Elements.DeepClone()
-                };
-                doc.Versions.Add(version);
+                JObject version = store.NewVersion(doc, (string?)body["name"], (string?)body["description"]);
                 return Json(version);
             });
             app.MapGet("/api/documents/d/{did}/versions", (string did) => Json(new JArray(store.Document(did).Versions)));
@@ -146,7 +134,7 @@ namespace OnshapeServer
                     JObject partStudio = store.NewElement(doc, partName, "PARTSTUDIO");
                     partStudio["_parts"] = new JArray(new JObject { ["partId"] = "JHD", ["name"] = partName, ["bodyType"] = "solid" });
                     JObject translation = NewTranslation(store, doc, wvm, id, blob, Path.GetExtension(name).TrimStart('.').ToUpperInvariant());
-                    translation["resultElementIds"] = new JArray(partStudio["id"]);
+                    translation["resultElementIds"] = new JArray(partStudio["id"]!);
                     translation["resultDocumentId"] = did;
                     translation["resultWorkspaceId"] = id;
                     reply["translationId"] = translation["id"];

@@ -51,6 +51,7 @@ namespace OnshapeServer
             MapSignIn(app, store);
             AccountRoutes.Map(app, store);
             DocumentRoutes.Map(app, store);
+            ModelRoutes.Map(app, store);
             return app;
         }
 

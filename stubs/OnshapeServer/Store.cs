@@ -73,6 +73,25 @@ namespace OnshapeServer
             return doc;
         }
 
+        /// <summary>A version of the workspace, which freezes its element list.</summary>
+        public JObject NewVersion(Doc doc, string? name, string? description)
+        {
+            Change(doc, "Create version: " + name);
+            var version = new JObject
+            {
+                ["id"] = NewId(),
+                ["name"] = name,
+                ["description"] = description,
+                ["documentId"] = doc.Info["id"],
+                ["workspaceId"] = doc.WorkspaceId,
+                ["microversion"] = doc.Microversion,
+                ["createdAt"] = DateTime.UtcNow.ToString("o"),
+                ["_elements"] = doc.Elements.DeepClone()
+            };
+            doc.Versions.Add(version);
+            return version;
+        }
+
         public static string NewId() => Guid.NewGuid().ToString("N")[..24];
 
         public JObject User => (JObject)Seed["user"]!;
