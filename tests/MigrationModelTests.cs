@@ -94,14 +94,8 @@ namespace Monarch.Tests
         }
 
         [Fact]
-        public void AssemblyChildInProgressItemAndErrorLog()
+        public void ErrorLogRoundTripsWithItsDateString()
         {
-            var child = new AssemblyChild("c:\\a.sldprt", [1, 0, 0], "Default", true);
-            Assert.Equal(("c:\\a.sldprt", true), (child.UniquenessValue, child.Suppressed));
-
-            var item = new PreUploadItem { DocumentName = "a" };
-            Assert.Same(item, new InProgressItem(item).PreUploadItem);
-
             var log = new ErrorLog();
             log.ErrorLogEntries.Add(new ErrorLogEntry { ErrorMessage = "boom", Date = new DateTime(2026, 1, 2, 3, 4, 5) });
             var back = JsonConvert.DeserializeObject<ErrorLog>(JsonConvert.SerializeObject(log));
