@@ -279,8 +279,8 @@ namespace OnshapeServer
                 Parts(new JArray(store.Target(did, wvm, id, eid, "PARTSTUDIO").element), did, request.Query["includeFlatParts"] == "true"));
 
             const string part = "/api/parts/d/{did}/{wvm}/{id}/e/{eid}/partid/{pid}";
-            JObject Part(string did, string wvm, string id, string eid, string pid, bool write = false) =>
-                DocumentRoutes.Parts([store.Target(did, wvm, id, eid, "PARTSTUDIO", write).element], pid)[0];
+            JObject Part(string did, string wvm, string id, string eid, string pid) =>
+                DocumentRoutes.Parts([store.Target(did, wvm, id, eid, "PARTSTUDIO").element], pid)[0];
             app.MapGet(part + "/massproperties", (string did, string wvm, string id, string eid, string pid) =>
             {
                 JObject found = Part(did, wvm, id, eid, pid);
@@ -293,9 +293,10 @@ namespace OnshapeServer
             app.MapPost(part + "/metadata", async (HttpRequest request, string did, string wvm, string id, string eid, string pid) =>
             {
                 JObject body = await Body(request);
-                JObject found = Part(did, wvm, id, eid, pid, write: true);
+                var (doc, element) = store.Target(did, wvm, id, eid, "PARTSTUDIO", write: true);
+                JObject found = DocumentRoutes.Parts([element], pid)[0];
                 found["_material"] = body["material"] ?? throw new ApiError(400, "No material");
-                store.Change(store.Document(did), "Set material: " + body["material"]?["displayName"], store.Target(did, wvm, id, eid).element);
+                store.Change(doc, "Set material: " + body["material"]?["displayName"], element);
                 return Json(new JObject { ["material"] = found["_material"] });
             });
             app.MapGet("/api/parts/d/{did}/{wvm}/{id}/partid/{pid}/sheetmetal/bendtable", (string did, string wvm, string id, string pid) =>
