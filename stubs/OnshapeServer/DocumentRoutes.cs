@@ -123,7 +123,7 @@ namespace OnshapeServer
                 IFormFile file = form.Files["file"] ?? throw new ApiError(400, "No file part");
                 Doc doc = store.Document(did);
                 store.Elements(doc, wvm, id, write: true);
-                string name = HttpUtility.UrlDecode(form["encodedFileName"].FirstOrDefault() ?? form["encodedFilename"].FirstOrDefault() ?? file.FileName);
+                string name = FileName(form, file);
                 JObject blob = store.NewElement(doc, name, "BLOB");
                 blob["filename"] = name;
                 blob["_blob"] = await Bytes(file);
@@ -146,7 +146,7 @@ namespace OnshapeServer
                 var form = await request.ReadFormAsync();
                 IFormFile file = form.Files["file"] ?? throw new ApiError(400, "No file part");
                 var (doc, blob) = store.Target(did, wvm, id, eid, "BLOB", write: true);
-                blob["filename"] = HttpUtility.UrlDecode(form["encodedFileName"].FirstOrDefault() ?? file.FileName);
+                blob["filename"] = FileName(form, file);
                 blob["_blob"] = await Bytes(file);
                 store.Change(doc, "Update blob: " + blob["name"], blob);
                 return Json(new JObject { ["id"] = eid });
@@ -192,6 +192,10 @@ namespace OnshapeServer
                 return Results.Text(store.ExternalData.GetValueOrDefault(fid) ?? throw new ApiError(404, $"External data {fid} not found"));
             });
         }
+
+        /// <summary>The file's name as the client encoded it (either spelling), else the file part's own.</summary>
+        private static string FileName(IFormCollection form, IFormFile file) =>
+            HttpUtility.UrlDecode(form["encodedFileName"].FirstOrDefault() ?? form["encodedFilename"].FirstOrDefault() ?? file.FileName);
 
         private static async Task<string> Bytes(IFormFile file)
         {

@@ -327,7 +327,7 @@ namespace OnshapeServer
                 JObject metadata = (JObject?)store.Target(did, "m", mid, eid).element["_metadata"] ?? new JObject();
                 var reply = new JObject { ["properties"] = Values((JObject?)metadata[""]) };
                 foreach (string prefix in new[] { "configuration", "part" })
-                    reply[prefix == "part" ? "parts" : "configurations"] = new JObject(metadata.Properties().Where(p => p.Name.StartsWith(prefix + "="))
+                    reply[prefix + "s"] = new JObject(metadata.Properties().Where(p => p.Name.StartsWith(prefix + "="))
                         .Select(p => new JProperty(p.Name[(prefix.Length + 1)..], Values((JObject)p.Value))));
                 return Json(reply);
             });

@@ -191,11 +191,11 @@ namespace OnshapeServer
         /// One page of items from offset, at most limit of them and never more than the service's
         /// page size, with "next" the full URL of the following page while more remain.
         /// </summary>
-        public JObject Page(HttpRequest request, IEnumerable<JToken> all, int defaultLimit = 20)
+        public JObject Page(HttpRequest request, IEnumerable<JToken> all)
         {
             var items = all.ToList();
             int offset = int.TryParse(request.Query["offset"], out var o) ? Math.Max(o, 0) : 0;
-            int limit = int.TryParse(request.Query["limit"], out var l) && l > 0 ? l : defaultLimit;
+            int limit = int.TryParse(request.Query["limit"], out var l) && l > 0 ? l : 20;
             limit = Math.Min(limit, MaxPageSize);
             string Url(int from)
             {
