@@ -91,6 +91,7 @@ namespace Monarch.Tests
             Assert.NotSame(item.FieldMappings[0], clone.FieldMappings.Single());
             Assert.NotSame(item.Appearance.Color, clone.Appearance.Color);
             Assert.Equal((1, 2, 3, 255), (clone.Appearance.Color.Red, clone.Appearance.Color.Green, clone.Appearance.Color.Blue, clone.Appearance.Opacity));
+            Assert.Null(JsonConvert.DeserializeObject<PreUploadItem>("{\"documentName\":\"saved\"}").ConfigurationClone().Appearance);
         }
 
         [Fact]

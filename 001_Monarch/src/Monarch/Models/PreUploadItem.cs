@@ -88,7 +88,7 @@ namespace Monarch.Models
             output.SwxMaterialDensity = SwxMaterialDensity;
             output.SwxMaterialId = SwxMaterialId;
             output.FieldMappings = new List<FieldMapping>();
-            output.Appearance = Appearance.Clone();
+            output.Appearance = Appearance?.Clone();
             output.IsToolbox = IsToolbox;
             foreach (var item in FieldMappings)
             {
