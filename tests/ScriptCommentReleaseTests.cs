@@ -36,6 +36,9 @@ namespace Monarch.Tests
             OnshapeCommentResult last = await api.GetCommentsAsync((string)first.next);
             Assert.Equal(["one", "two", "three"], first.items.Concat(last.items).Select(c => c.message));
             Assert.Null(last.next);
+
+            var resolved = Newtonsoft.Json.JsonConvert.DeserializeObject<OnshapeComment>("{\"resolvedAt\":\"r\",\"reopenedAt\":\"o\",\"elementOccurrences\":[\"MkD1\"]}");
+            Assert.Equal(("r", "o", "MkD1"), (resolved.resolvedAt, resolved.reopenedAt, resolved.elementOccurrences.Single()));
         }
 
         [Fact]

@@ -69,7 +69,7 @@ namespace OnshapeApi
         /// <summary>
         /// List of specific occurrences within an assembly that the comment is anchored to.
         /// </summary>
-        public string[] elementOccurences { get; set; }
+        public string[] elementOccurrences { get; set; }
 
         /// <summary>
         /// A query string detailing any specific element queries the comment is anchored to.
@@ -94,7 +94,7 @@ namespace OnshapeApi
         /// <summary>
         /// The timestamp when the comment was reopened, if applicable.
         /// </summary>
-        public string reopendAt { get; set; }
+        public string reopenedAt { get; set; }
 
         /// <summary>
         /// The user who reopened the comment.
@@ -109,7 +109,7 @@ namespace OnshapeApi
         /// <summary>
         /// The timestamp when the comment was resolved, if applicable.
         /// </summary>
-        public string resovledAt { get; set; }
+        public string resolvedAt { get; set; }
 
         /// <summary>
         /// The user who resolved the comment.
