@@ -17,6 +17,8 @@ namespace Monarch.Tests
             InstanceAttributes parsed = FeatureScriptOutput.ParseFeatureScriptOutput(attributes);
             Assert.Equal(["Acme", "Bolt Co"], parsed.attributes.Select(a => a["Supplier"]));
             Assert.Equal(2L, parsed.attributes[1]["Thickness"]);
+            Assert.Null(parsed.attributes[1]["Coating"]);
+            Assert.Null(((Dictionary<object, object>)((object[])parsed.attributes[1]["Plies"])[0])["value"]);
             Assert.Equal(2, ((object[])parsed.attributes[0]["Holes"]).Length);
 
             OnshapeFeatureScript volume = await api.EvaulateFeatureScriptAsync(new OnshapeFeatureScript { script = api.GetFeatureScriptVolume() }, doc, "any");

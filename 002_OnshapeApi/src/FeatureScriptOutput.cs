@@ -49,7 +49,7 @@ namespace OnshapeApi
                             string onshapeAttributeName = (string)((JObject)((JObject)mapItemValue.ToObject<Dictionary<Object, Object>>()["key"]).ToObject<Dictionary<Object, Object>>()["message"]).ToObject<Dictionary<Object, Object>>()["value"];
                             object onshapeAttributeValue = ((JObject)((JObject)mapItemValue.ToObject<Dictionary<Object, Object>>()["value"]).ToObject<Dictionary<Object, Object>>()["message"]).ToObject<Dictionary<Object, Object>>()["value"];
 
-                            Type type2 = onshapeAttributeValue.GetType();
+                            Type type2 = onshapeAttributeValue?.GetType();
                             if(type2 == typeof(JArray))
                                 onshapeAttributeValue = ConvertToCorrectType(onshapeAttributeValue);
 
@@ -94,7 +94,7 @@ namespace OnshapeApi
             else if (output.ContainsKey("key") && output.ContainsKey("value") && output.Count == 2)
             {
                 Dictionary<Object, Object> keyValueResult = new Dictionary<Object, Object>();
-                keyValueResult[output["key"]] = output["value"];
+                keyValueResult[ConvertToCorrectType(output["key"])] = ConvertToCorrectType(output["value"]);
                 return keyValueResult;
             }
             else
@@ -113,15 +113,15 @@ namespace OnshapeApi
 
         private static object ConvertToCorrectType(object input)
         {
-            if(input.GetType() == typeof(JArray))
+            if(input?.GetType() == typeof(JArray))
             {
                 return ConvertToArray(input);
             }
-            else if (input.GetType() == typeof(JObject))
+            else if (input?.GetType() == typeof(JObject))
             {
                 return ConvertToDictionary(input);
             }
-            else if (input.GetType() == typeof(JValue))
+            else if (input?.GetType() == typeof(JValue))
             {
                 return ((JValue)input).Value;
             }
