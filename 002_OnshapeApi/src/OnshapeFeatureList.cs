@@ -65,7 +65,7 @@ namespace OnshapeApi
         // The parameter type of the Current Configuration variable.
         public int type { get; set; }
         // The parameter types as a string of the Current Configuration variable.
-        public string typenName { get; set; }
+        public string typeName { get; set; }
         // Contains the Dictionary of Message parameter variables for the OnshapeCurrentConfiguration.
         public OnshapeCurrentConfigurationMessage message { get; set; }
     }
