@@ -49,24 +49,24 @@ public class OnshapeVariable : OnshapeFeature
         // Parameters are added in this order: variableType, name, lengthValue, angleValue,
         // numberValue, anyValue. Each one also carries its ParameterId.
         var parameters = new List<OnshapeVariableParameter>();
-        var parameter = new OnshapeVariableParameter();
-        parameter.Type = 145;
-        parameter.Message = new OnshapeVariableParameterMessage();
-        parameter.Message.EnumName = "VariableType";
+        var variableTypeParameter = new OnshapeVariableParameter();
+        variableTypeParameter.Type = 145;
+        variableTypeParameter.Message = new OnshapeVariableParameterMessage();
+        variableTypeParameter.Message.EnumName = "VariableType";
         // variableType is passed through unchecked as the value. This is the only parameter with
         // EnumName set; the others leave it null.
-        parameter.Message.Value = variableType;
-        parameter.Message.ParameterId = "variableType";
-        parameters.Add(parameter);
+        variableTypeParameter.Message.Value = variableType;
+        variableTypeParameter.Message.ParameterId = "variableType";
+        parameters.Add(variableTypeParameter);
 
-        var parameter1 = new OnshapeVariableParameter();
-        parameter1.Type = 149;
-        parameter1.Message = new OnshapeVariableParameterMessage();
+        var nameParameter = new OnshapeVariableParameter();
+        nameParameter.Type = 149;
+        nameParameter.Message = new OnshapeVariableParameterMessage();
         // Example: new OnshapeVariable("width", "2 * 3", t) puts "width" here and "2 * 3" into the
         // anyValue expression, while that parameter's Value stays 0.
-        parameter1.Message.Value = name;
-        parameter1.Message.ParameterId = "name";
-        parameters.Add(parameter1);
+        nameParameter.Message.Value = name;
+        nameParameter.Message.ParameterId = "name";
+        parameters.Add(nameParameter);
 
         // The length, angle and number parameters are always present with zero expressions,
         // whatever variableType holds.
@@ -76,18 +76,18 @@ public class OnshapeVariable : OnshapeFeature
         
         // Same shape as blankAnyParameter, except that Expression holds the caller's expression
         // instead of "0".
-        var parameter7 = new OnshapeVariableParameter();
-        parameter7.Type = 147;
-        parameter7.Message = new OnshapeVariableParameterMessage();
-        parameter7.Message.Units = "";
+        var anyValueParameter = new OnshapeVariableParameter();
+        anyValueParameter.Type = 147;
+        anyValueParameter.Message = new OnshapeVariableParameterMessage();
+        anyValueParameter.Message.Units = "";
         // 0d is stored as a boxed double, so it serializes as the number 0, and the expression
         // string is sent alongside it.
-        parameter7.Message.Value = 0d;
-        parameter7.Message.Expression = expression;
-        parameter7.Message.IsInteger = false;
-        parameter7.Message.ParameterId = "anyValue";
-        parameter7.Message.HasUserCode = false;
-        parameters.Add(parameter7);
+        anyValueParameter.Message.Value = 0d;
+        anyValueParameter.Message.Expression = expression;
+        anyValueParameter.Message.IsInteger = false;
+        anyValueParameter.Message.ParameterId = "anyValue";
+        anyValueParameter.Message.HasUserCode = false;
+        parameters.Add(anyValueParameter);
 
         // TypeName is never set on these parameters, so it serializes as null under default
         // settings.
@@ -100,51 +100,51 @@ public class OnshapeVariable : OnshapeFeature
     /// </summary>
     public OnshapeVariableParameter blankLengthParameter()
     {
-        var parameter7 = new OnshapeVariableParameter();
-        parameter7.Type = 147;
-        parameter7.Message = new OnshapeVariableParameterMessage();
-        parameter7.Message.Units = "";
-        parameter7.Message.Value = 0d;
-        parameter7.Message.Expression = "0 in";
-        parameter7.Message.IsInteger = false;
-        parameter7.Message.ParameterId = "lengthValue";
-        parameter7.Message.HasUserCode = false;
+        var parameter = new OnshapeVariableParameter();
+        parameter.Type = 147;
+        parameter.Message = new OnshapeVariableParameterMessage();
+        parameter.Message.Units = "";
+        parameter.Message.Value = 0d;
+        parameter.Message.Expression = "0 in";
+        parameter.Message.IsInteger = false;
+        parameter.Message.ParameterId = "lengthValue";
+        parameter.Message.HasUserCode = false;
 
-        return parameter7;
+        return parameter;
     }
     /// <summary>
     /// Returns a new angle parameter on each call, with value 0 and expression "0 deg".
     /// </summary>
     public OnshapeVariableParameter blankAngleParameter()
     {
-        var parameter7 = new OnshapeVariableParameter();
-        parameter7.Type = 147;
-        parameter7.Message = new OnshapeVariableParameterMessage();
-        parameter7.Message.Units = "";
-        parameter7.Message.Value = 0d;
-        parameter7.Message.Expression = "0 deg";
-        parameter7.Message.IsInteger = false;
-        parameter7.Message.ParameterId = "angleValue";
-        parameter7.Message.HasUserCode = false;
+        var parameter = new OnshapeVariableParameter();
+        parameter.Type = 147;
+        parameter.Message = new OnshapeVariableParameterMessage();
+        parameter.Message.Units = "";
+        parameter.Message.Value = 0d;
+        parameter.Message.Expression = "0 deg";
+        parameter.Message.IsInteger = false;
+        parameter.Message.ParameterId = "angleValue";
+        parameter.Message.HasUserCode = false;
 
-        return parameter7;
+        return parameter;
     }
     /// <summary>
     /// Returns a new number parameter on each call, with value 0 and expression "0".
     /// </summary>
     public OnshapeVariableParameter blankNumberParameter()
     {
-        var parameter7 = new OnshapeVariableParameter();
-        parameter7.Type = 147;
-        parameter7.Message = new OnshapeVariableParameterMessage();
-        parameter7.Message.Units = "";
-        parameter7.Message.Value = 0d;
-        parameter7.Message.Expression = "0";
-        parameter7.Message.IsInteger = false;
-        parameter7.Message.ParameterId = "numberValue";
-        parameter7.Message.HasUserCode = false;
+        var parameter = new OnshapeVariableParameter();
+        parameter.Type = 147;
+        parameter.Message = new OnshapeVariableParameterMessage();
+        parameter.Message.Units = "";
+        parameter.Message.Value = 0d;
+        parameter.Message.Expression = "0";
+        parameter.Message.IsInteger = false;
+        parameter.Message.ParameterId = "numberValue";
+        parameter.Message.HasUserCode = false;
 
-        return parameter7;
+        return parameter;
     }
 
     /// <summary>
@@ -152,16 +152,16 @@ public class OnshapeVariable : OnshapeFeature
     /// </summary>
     public OnshapeVariableParameter blankAnyParameter()
     {
-        var parameter7 = new OnshapeVariableParameter();
-        parameter7.Type = 147;
-        parameter7.Message = new OnshapeVariableParameterMessage();
-        parameter7.Message.Units = "";
-        parameter7.Message.Value = 0d;
-        parameter7.Message.Expression = "0";
-        parameter7.Message.IsInteger = false;
-        parameter7.Message.ParameterId = "anyValue";
-        parameter7.Message.HasUserCode = false;
+        var parameter = new OnshapeVariableParameter();
+        parameter.Type = 147;
+        parameter.Message = new OnshapeVariableParameterMessage();
+        parameter.Message.Units = "";
+        parameter.Message.Value = 0d;
+        parameter.Message.Expression = "0";
+        parameter.Message.IsInteger = false;
+        parameter.Message.ParameterId = "anyValue";
+        parameter.Message.HasUserCode = false;
 
-        return parameter7;
+        return parameter;
     }
 }
