@@ -308,7 +308,6 @@ namespace OnshapeApi
             }
             HttpResponseMessage response = await BaseExecutionContext.Client.HttpPostMultipartFormDataAsync(fsURI, formFields, name, filedata);
  
-            string test = await response.Content.ReadAsStringAsync();
             if (response.StatusCode == System.Net.HttpStatusCode.OK)
             {
                 string stringVal = await response.Content.ReadAsStringAsync();
@@ -334,7 +333,6 @@ namespace OnshapeApi
 
             HttpResponseMessage response = await BaseExecutionContext.Client.HttpPostMultipartFormDataAsync(fsURI, formFields, name, filedata);
 
-            string test = await response.Content.ReadAsStringAsync();
             if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 return JsonConvert.DeserializeObject<OnshapeBlobUploadResponse>(await response.Content.ReadAsStringAsync());
 
@@ -392,7 +390,7 @@ namespace OnshapeApi
             Dictionary<string, string> formFields = new Dictionary<string, string>();
             formFields["encodedFilename"] = HttpUtility.UrlEncode(Path.GetFileName(filename));
 
-            HttpResponseMessage str = await BaseExecutionContext.Client.HttpPostMultipartFormDataAsync(fsURI, formFields, filepath, null);
+            await BaseExecutionContext.Client.HttpPostMultipartFormDataAsync(fsURI, formFields, filepath, null);
 
         }
         public async Task<object> GetMetadataAsync(OnshapeDoc docinfo)

@@ -26,7 +26,6 @@ namespace OnshapeApi
             InstanceAttributes outputAttributes = new InstanceAttributes();
             try
             {
-                Type type = fs.result.message.GetType();
                 JObject messageValue = (JObject)fs.result.message;
                 JArray parameterWrapper = messageValue.Value<JArray>("value");
                 var output = new List<Dictionary<Object, Object>>();
@@ -49,8 +48,7 @@ namespace OnshapeApi
                             string onshapeAttributeName = (string)((JObject)((JObject)mapItemValue.ToObject<Dictionary<Object, Object>>()["key"]).ToObject<Dictionary<Object, Object>>()["message"]).ToObject<Dictionary<Object, Object>>()["value"];
                             object onshapeAttributeValue = ((JObject)((JObject)mapItemValue.ToObject<Dictionary<Object, Object>>()["value"]).ToObject<Dictionary<Object, Object>>()["message"]).ToObject<Dictionary<Object, Object>>()["value"];
 
-                            Type type2 = onshapeAttributeValue?.GetType();
-                            if(type2 == typeof(JArray))
+                            if(onshapeAttributeValue?.GetType() == typeof(JArray))
                                 onshapeAttributeValue = ConvertToCorrectType(onshapeAttributeValue);
 
                             onshapeAttributeContainer.Add(onshapeAttributeName, onshapeAttributeValue);

@@ -82,7 +82,6 @@ namespace Monarch.Models
             SolidworksPropertyName = solidworksPropertyName;
             SolidworksPropertyCategory = solidworkspropertycategory;
             ValueTypeString = valueType;
-            this.Value = Value;
             DefaultToCustom = defaultToCustom;
             MappingTable = table;
         }
@@ -128,10 +127,9 @@ namespace Monarch.Models
             {
                 clonedMappings.Add(fm.Clone());
             }
-            List<FieldMapping> mapping = clonedMappings; ;
             int i = 0;
-            FieldMapping[] output = new FieldMapping[mapping.Count];
-            foreach(FieldMapping fm in mapping)
+            FieldMapping[] output = new FieldMapping[clonedMappings.Count];
+            foreach(FieldMapping fm in clonedMappings)
             {
                 output[i] = fm;
                 i++;
