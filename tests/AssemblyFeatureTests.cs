@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Monarch.Tests
 {
-    // Jobs 2 (the workspace of a version address), 7 (assemblies) and 8 (features).
+    // The workspace of a version address, assemblies and features.
     public class AssemblyFeatureTests
     {
         private static double[] Move(double x) => [1, 0, 0, x, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1];

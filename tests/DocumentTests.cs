@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Monarch.Tests
 {
-    // Jobs 3 and 4: documents, workspaces, versions, history and elements; folders and the tree.
+    // Documents, workspaces, versions, history and elements; folders and the tree.
     public class DocumentTests
     {
         [Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Monarch.Tests
 {
-    // Jobs 5 and 6: imports and blobs; translations, exports and their external data.
+    // Imports and blobs; translations, exports and their external data.
     public class ImportTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Monarch.Tests
 {
-    // Jobs 18 to 20: migration settings, migration items and pre-upload items.
+    // Migration settings, migration items and pre-upload items.
     public class MigrationModelTests
     {
         [Fact]

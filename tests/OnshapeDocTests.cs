@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Monarch.Tests
 {
-    // Job 2, the parts that need no server: document addresses from URLs, parts and JSON.
+    // Document addresses from URLs, parts and JSON, with no server.
     public class OnshapeDocTests
     {
         [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Monarch.Tests
 {
-    // Jobs 9 (parts), 10 (metadata), 11 (materials) and 12 (configurations).
+    // Parts, metadata, materials and configurations.
     public class PartMetadataTests
     {
         private const string Company = "5e1f0000000000000000c001";

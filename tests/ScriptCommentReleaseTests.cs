@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Monarch.Tests
 {
-    // Jobs 13 (FeatureScript), 14 (comments), 15 (releases), 16 (drawings) and the parasolid export.
+    // FeatureScript, comments, releases, drawings and the parasolid export.
     public class ScriptCommentReleaseTests
     {
         [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Monarch.Tests
 {
-    // Jobs 1 and 17: sign-in and tokens; users, companies, billing plan and purchases.
+    // Sign-in and tokens; users, companies, billing plan and purchases.
     public class SignInTests
     {
         [Fact]
